@@ -81,7 +81,7 @@ public class GameMenu : MonoBehaviour {
         PlayMenu.SetActive(false);
         GameOverMenu.SetActive(false);
         HUD.SetActive(true);
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
     }
     public void Instruction()
     {
@@ -93,14 +93,14 @@ public class GameMenu : MonoBehaviour {
     }
     public void Settings()
     {
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
         SettingsMenu.SetActive(true);
         HandleSettingsMenu();
     }
     public void SettingsBack()
     {
         SettingsMenu.SetActive(false);
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
     }
     public void OnPause()
     {
@@ -108,11 +108,11 @@ public class GameMenu : MonoBehaviour {
         hSoundManagerScriptCS.toggleMusicEnabled(false);
         hInGameScriptCS.pauseGame();
         this.PauseMenu.SetActive(true);
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
     }
     public void OnResume()
     {
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
         hSoundManagerScriptCS.toggleMusicEnabled(true);
         this.PauseMenu.SetActive(false);
         // Music restarts at once, but the game only resumes once the countdown in FixedUpdate
@@ -127,7 +127,7 @@ public class GameMenu : MonoBehaviour {
 
     public void OnFacebook()
     {
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
     }
 
     
@@ -137,7 +137,7 @@ public class GameMenu : MonoBehaviour {
         {
             ((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
         }
-        hSoundManagerScriptCS.playSound(SoundManagerCS.MenuSounds.ButtonTap);
+        hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
     }
     public void OnGameEndMenu()
     {

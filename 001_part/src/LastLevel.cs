@@ -8,6 +8,7 @@ public class LastLevel : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		splashSource = GetComponent<AudioSource>();
 		splashSource.clip = splash;
 	}
 	

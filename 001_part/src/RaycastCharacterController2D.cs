@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RaycastCharacterController2D : MonoBehaviour {
+
+	public bool controllerActive = true;
+}
