@@ -188,6 +188,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Round(float f) { return (float)Math.Round(f); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
     }
 

@@ -142,6 +142,10 @@ public class GameTests
         Assert.Equal(0, game.getLevelScore());
         SceneBuilder.Wait(1f);
         Assert.True(game.getLevelScore() > 0);
+        SceneBuilder.Flip(menu.MusicOFF);
+        Click("OnPause");
+        Click("OnResume");
+        Assert.Equal(0, Printed("plays Music"));
     }
 
     [Fact]
@@ -187,6 +191,10 @@ public class GameTests
         Assert.Equal("Current Vote : 0", menu.CurrentScore.text);
         SceneBuilder.Wait(1f);
         Assert.Equal(distance, Player<InGameScriptCS>().getLevelScore());
+        Click("OnMainMenu");
+        Assert.Equal("Total Distance : " + distance, menu.BestScore.text);
+        Click("OnTapToPlay");
+        Click("OnGameEndMenu");
         Click("OnMainMenu");
         Assert.Equal("Total Distance : " + distance, menu.BestScore.text);
     }
@@ -236,6 +244,11 @@ public class GameTests
     {
         Player<Animator>().Play("fall");
         SceneBuilder.Wait(1f);
+        Assert.Equal(1, Printed("plays jump"));
+        Player<Animator>().Play("idle");
+        SceneBuilder.Wait(0.1f);
+        Player<Animator>().Play("fall");
+        SceneBuilder.Wait(0.1f);
         Assert.Equal(1, Printed("plays jump"));
         Player<Animator>().Play("walk");
         SceneBuilder.Wait(1.1f);

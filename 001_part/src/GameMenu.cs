@@ -38,6 +38,7 @@ public class GameMenu : MonoBehaviour {
 
     private bool isSoundOn;
     private bool isSoundOff;
+    private bool bMusicBeforePause;
 
     void Start()
     {
@@ -104,7 +105,8 @@ public class GameMenu : MonoBehaviour {
     }
     public void OnPause()
     {
-        // Music is muted before the game is paused.
+        // Music is muted before the game is paused; the user's setting comes back on resume.
+        bMusicBeforePause = hSoundManagerScriptCS.isMusicEnabled();
         hSoundManagerScriptCS.toggleMusicEnabled(false);
         hInGameScriptCS.pauseGame();
         this.PauseMenu.SetActive(true);
@@ -113,10 +115,10 @@ public class GameMenu : MonoBehaviour {
     public void OnResume()
     {
         hSoundManagerScriptCS.playSound(MenuSounds.ButtonTap);
-        hSoundManagerScriptCS.toggleMusicEnabled(true);
+        hSoundManagerScriptCS.toggleMusicEnabled(bMusicBeforePause);
         this.PauseMenu.SetActive(false);
-        // Music restarts at once, but the game only resumes once the countdown in FixedUpdate
-        // finishes.
+        // Music the user kept on restarts at once, but the game only resumes once the countdown
+        // in FixedUpdate finishes.
         iResumeGameState = 1;    // count down to resume the game
     }
     public void OnMainMenu()
@@ -158,8 +160,8 @@ public class GameMenu : MonoBehaviour {
         CurrentScore.text = "Current Vote : " + hPowerupsMainControllerCS.getCurrencyUnits().ToString();
 
 
-        // Overwritten with every run's score, not kept as a maximum.
-        PlayerPrefs.SetInt("MySocre", hInGameScriptCS.getLevelScore());
+        // Kept as the best run's score.
+        PlayerPrefs.SetInt("MySocre", Mathf.Max(PlayerPrefs.GetInt("MySocre"), hInGameScriptCS.getLevelScore()));
 
         // SOCIAL
         if (Application.platform == RuntimePlatform.Android)

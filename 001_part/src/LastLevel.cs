@@ -20,7 +20,7 @@ public class LastLevel : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		// The collider must sit on a child of the Player-tagged object.
-		if (other.transform.parent.tag == "Player") 
+		if (other.transform.parent != null && other.transform.parent.tag == "Player") 
 		{
 			CrossPlatformInputManager.SetAxis("Horizontal", 0f);
 			other.transform.parent.GetComponent<RaycastCharacterController2D>().controllerActive = false;

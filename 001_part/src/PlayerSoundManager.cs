@@ -63,6 +63,8 @@ public class PlayerSoundManager : MonoBehaviour {
 		}
 		else
 		{
+			// A finished clip is dropped on landing, so the next fall plays the jump again.
+			if (!source.isPlaying) source.clip = null;
 		}
 		
 		
