@@ -64,7 +64,10 @@ public class PlayerSoundManager : MonoBehaviour {
 		else
 		{
 			// A finished clip is dropped on landing, so the next fall plays the jump again.
-			if (!source.isPlaying) source.clip = null;
+			if (!source.isPlaying)
+			{
+				source.clip = null;
+			}
 		}
 		
 		
