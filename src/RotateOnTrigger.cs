@@ -18,6 +18,6 @@ public class RotateOnTrigger : MonoBehaviour {
 		// Only colliders parented to a Player-tagged object count; the parent's Animator bool
 		// shares this object's name.
 		if(other.transform.parent != null && other.transform.parent.tag =="Player")
-			transform.parent.GetComponent<Animator> ().SetBool ("" + gameObject.name, true);
+			transform.parent.GetComponent<Animator> ().SetBool (gameObject.name, true);
 	}
 }
